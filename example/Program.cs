@@ -11,7 +11,7 @@ using Object = UnityEngine.Object;
 
 public static class Program
 {
-    static readonly Color[] colors = { new Color(1f, 0f, 0f), new Color(0f, 1f, 0f), new Color(0f, 0f, 1f), new Color(1f, 1f, 0f) };
+    public static readonly Color[] colors = { new Color(1f, 0f, 0f), new Color(0f, 1f, 0f), new Color(0f, 0f, 1f), new Color(1f, 1f, 0f) };
     static readonly string[] colorNames = { "red", "green", "blue", "yellow" };
     static readonly HashSet<MonoBehaviour> started = new HashSet<MonoBehaviour>();
 
@@ -99,12 +99,11 @@ public static class Program
         Input.down = new HashSet<KeyCode>();
         foreach (var word in words)
         {
-            var button = GameObject.Find(word)?.GetComponent<Button>();
             if (Enum.IsDefined(typeof(KeyCode), word))
             {
                 Input.down.Add(Enum.Parse<KeyCode>(word));
             }
-            else if (button != null)
+            else if (GameObject.Find(word)?.GetComponent<Button>() is Button button)
             {
                 Object.FindObjectOfType<ChangeScene>().OnButton(button);
             }

@@ -8,8 +8,6 @@ using Object = UnityEngine.Object;
 
 public class GameTests
 {
-    static readonly Color[] colors = { new Color(1f, 0f, 0f), new Color(0f, 1f, 0f), new Color(0f, 0f, 1f), new Color(1f, 1f, 0f) };
-
     //시작 버튼, 블록 수 입력, Return
     static GameManager Play(string count)
     {
@@ -23,7 +21,7 @@ public class GameTests
     //가장 아래 블록의 키 (offset 1이면 틀린 키)
     static string Key(int offset = 0)
     {
-        return "DFJK"[(System.Array.IndexOf(colors, Program.Blocks()[0].material.color) + offset) % 4].ToString();
+        return "DFJK"[(System.Array.IndexOf(Program.colors, Program.Blocks()[0].material.color) + offset) % 4].ToString();
     }
 
     static string Text(string name) => GameObject.Find(name).GetComponent<Text>().text;
@@ -69,7 +67,7 @@ public class GameTests
         for (int i = 0; i < 4; i++)
         {
             var bottom = Program.Blocks()[0];
-            bottom.material.color = colors[i];
+            bottom.material.color = Program.colors[i];
             Program.Frame("DFJK"[i].ToString());
             Assert.Equal("남은 블록 : " + (29 - i), Text("RemainBlock"));
             Assert.Equal(i + 1, game.comboCount);
