@@ -1,5 +1,4 @@
 // 게임의 기능마다 짧은 테스트 하나: example 프로그램의 씬과 프레임으로 실행
-using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
